@@ -53,6 +53,8 @@ namespace AStarPathfiner
         public List<Vector2> AStar() {
             PathNode current = new PathNode();
 
+            openList.Clear();
+            closedList.Clear();
             openList.Add(new PathNode(startPoint));
 
             while (openList.Count > 0) {
@@ -78,9 +80,10 @@ namespace AStarPathfiner
                             bool onOpen = nodeInList(ajacentNode, openList);
                             bool onClosed = nodeInList(ajacentNode, closedList);
 
-                            // A cell already on either list is never re-parented, so it keeps the
-                            // first parent that reached it.
-                            if (onOpen == false && onClosed == false) {
+                            // A cell on the open list takes a cheaper parent when one reaches it; a
+                            // cell on the closed list keeps its parent. Cells off the maze are skipped.
+                            if (onOpen == false && onClosed == false && ajacentNode.Location.X >= 0 && ajacentNode.Location.Y >= 0
+                                && ajacentNode.Location.X < maze.GetLength(0) && ajacentNode.Location.Y < maze.GetLength(1)) {
 
                                 // open for business
                                 if (maze[(int)ajacentNode.Location.X,(int)ajacentNode.Location.Y] == emptyCode || maze[(int)ajacentNode.Location.X, (int)ajacentNode.Location.Y] == 83 || maze[(int)ajacentNode.Location.X, (int)ajacentNode.Location.Y] == 46) {
@@ -90,6 +93,12 @@ namespace AStarPathfiner
                                     ajacentNode.Parent = current;
                                     ajacentNode.SetHeuristic(endPoint);
                                     ajacentNode.setCostFromStart();
+                                }
+                            } else if (onOpen) {
+                                PathNode waiting = openList.Find(ajacentNode.equals);
+                                if (current.CostFromStart + 1 < waiting.CostFromStart) {
+                                    waiting.Parent = current;
+                                    waiting.setCostFromStart();
                                 }
                             }
                         }

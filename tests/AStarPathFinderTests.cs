@@ -36,6 +36,17 @@ namespace AStarPathfiner.Tests
             finder.StartPoint = new Vector2(1, 1);
             finder.EndPoint = new Vector2(1, 3);
             Assert.Equal(expected, finder.AStar());
+
+            // A second search on the same finder starts afresh.
+            finder.EndPoint = new Vector2(3, 1);
+            Assert.Equal(expected.GetRange(0, 3), finder.AStar());
+        }
+
+        [Fact]
+        public void AStar_WalksCellsOnTheMazeEdge() {
+            var expected = new List<Vector2> { new Vector2(0, 0), new Vector2(1, 0), new Vector2(2, 0) };
+
+            Assert.Equal(expected, new AStarPathFinder(Maze("   "), new Vector2(0, 0), new Vector2(2, 0), Empty).AStar());
         }
 
         [Fact]
