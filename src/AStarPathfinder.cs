@@ -74,28 +74,28 @@ namespace AStarPathfiner
                         // exclude diagonals
                         if (Math.Abs(r) != Math.Abs(c)) {
                             // c shifts X and r shifts Y.
-                            PathNode ajacentNode = new PathNode((int)(current.Location.X + c), (int)(current.Location.Y + r));
+                            PathNode adjacentNode = new PathNode((int)(current.Location.X + c), (int)(current.Location.Y + r));
 
                             // check possibility lists
-                            bool onOpen = nodeInList(ajacentNode, openList);
-                            bool onClosed = nodeInList(ajacentNode, closedList);
+                            bool onOpen = nodeInList(adjacentNode, openList);
+                            bool onClosed = nodeInList(adjacentNode, closedList);
 
                             // A cell on the open list takes a cheaper parent when one reaches it; a
                             // cell on the closed list keeps its parent. Cells off the maze are skipped.
-                            if (onOpen == false && onClosed == false && ajacentNode.Location.X >= 0 && ajacentNode.Location.Y >= 0
-                                && ajacentNode.Location.X < maze.GetLength(0) && ajacentNode.Location.Y < maze.GetLength(1)) {
+                            if (onOpen == false && onClosed == false && adjacentNode.Location.X >= 0 && adjacentNode.Location.Y >= 0
+                                && adjacentNode.Location.X < maze.GetLength(0) && adjacentNode.Location.Y < maze.GetLength(1)) {
 
                                 // open for business
-                                if (maze[(int)ajacentNode.Location.X,(int)ajacentNode.Location.Y] == emptyCode || maze[(int)ajacentNode.Location.X, (int)ajacentNode.Location.Y] == 83 || maze[(int)ajacentNode.Location.X, (int)ajacentNode.Location.Y] == 46) {
-                                    openList.Add(ajacentNode);
+                                if (maze[(int)adjacentNode.Location.X,(int)adjacentNode.Location.Y] == emptyCode || maze[(int)adjacentNode.Location.X, (int)adjacentNode.Location.Y] == 83 || maze[(int)adjacentNode.Location.X, (int)adjacentNode.Location.Y] == 46) {
+                                    openList.Add(adjacentNode);
                                     // Parent must be assigned before setCostFromStart, which reads
                                     // the parent's cost.
-                                    ajacentNode.Parent = current;
-                                    ajacentNode.SetHeuristic(endPoint);
-                                    ajacentNode.setCostFromStart();
+                                    adjacentNode.Parent = current;
+                                    adjacentNode.SetHeuristic(endPoint);
+                                    adjacentNode.setCostFromStart();
                                 }
                             } else if (onOpen) {
-                                PathNode waiting = openList.Find(ajacentNode.equals);
+                                PathNode waiting = openList.Find(adjacentNode.equals);
                                 if (current.CostFromStart + 1 < waiting.CostFromStart) {
                                     waiting.Parent = current;
                                     waiting.setCostFromStart();
