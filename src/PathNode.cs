@@ -18,14 +18,14 @@ namespace AStarPathfiner
 
         public PathNode() { }
 
-        public PathNode(int r, int c) {
-            location = new Vector2(r, c);
+        public PathNode(int x, int y) {
+            location = new Vector2(x, y);
         }
         public PathNode(Vector2 vec) {
             location = vec;
         }
-        public PathNode(int r, int c, int nScore, int nCost, int heu) {
-            location = new Vector2(r, c);
+        public PathNode(int x, int y, int nScore, int nCost, int heu) {
+            location = new Vector2(x, y);
             score = nScore;
             costFromStart = nCost;
             heuristic = heu;
@@ -74,10 +74,10 @@ namespace AStarPathfiner
         /// Manhattan distance to the target, which fits four-way movement. For example, (2,5) to
         /// (6,3) gives 4 + 2 = 6.
         /// </summary>
-        public void SetHeuristic(Vector2 sP)
+        public void SetHeuristic(Vector2 target)
         {
-            int xDistance = Math.Abs((int)sP.X - (int)location.X);
-            int yDistance = Math.Abs((int)sP.Y - (int)location.Y);
+            int xDistance = Math.Abs((int)target.X - (int)location.X);
+            int yDistance = Math.Abs((int)target.Y - (int)location.Y);
             heuristic = (xDistance + yDistance);
         }
 
