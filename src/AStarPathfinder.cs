@@ -51,7 +51,7 @@ namespace AStarPathfiner
         /// list runs empty without reaching the end.
         /// </summary>
         public List<Vector2> AStar() {
-            PathNode current = new PathNode();
+            PathNode current;
 
             openList.Clear();
             closedList.Clear();
@@ -131,8 +131,7 @@ namespace AStarPathfiner
         /// </summary>
         private List<Vector2> getShortestPath(List<PathNode> list) {
             List<Vector2> ret = new List<Vector2>();
-            PathNode thisNode;
-            thisNode = list[list.Count - 1];
+            PathNode thisNode = list[list.Count - 1];
 
             while (thisNode.Parent != null) {
                 ret.Insert(0,thisNode.Parent.Location);
